@@ -6,14 +6,14 @@ namespace Infrastructure.Utils
     /// <summary>
     /// 序列化/反序列化JSON工具类
     /// </summary>
-    public class JsonUtil
+    public static class JsonUtil
     {
         /// <summary>
         /// 对象序列化成JSON
         /// </summary>
         /// <param name="obj"></param>
         /// <returns></returns>
-        public static string ObjectToJson(object obj)
+        public static string ObjectToJson(this object obj)
         {
             // Null properties are omitted, and dates use a fixed pattern with no zone or
             // milliseconds.

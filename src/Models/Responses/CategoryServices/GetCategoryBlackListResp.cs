@@ -1,0 +1,6 @@
+namespace Infrastructure.Models.Responses.CategoryServices
+{
+    public class GetCategoryBlackListResp : CategoryServiceResponse
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+
+namespace Infrastructure.Models.Responses.Commoditys
+{
+    public class GetGoodsDescriptionResp : CommodityResponse
+    {
+        [JsonProperty("data")]
+        public JToken Data { get; set; }
+    }
+}

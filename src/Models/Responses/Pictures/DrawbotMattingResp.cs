@@ -1,0 +1,17 @@
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+
+namespace Infrastructure.Models.Responses.Pictures
+{
+    public class DrawbotMattingResp
+    {
+        [JsonProperty("code")]
+        public int Code { get; set; }
+
+        [JsonProperty("msg")]
+        public string Msg { get; set; }
+
+        [JsonProperty("data")]
+        public JToken Data { get; set; }
+    }
+}
