@@ -38,6 +38,7 @@ namespace BackendStub
             _signChecks["category"] = c => CheckSign(c, false);
             _signChecks["commodity"] = c => CheckSign(c, true);
             Route("oss", Storage);
+            AddCategoryRoutes();
         }
 
         public void Start()
