@@ -39,6 +39,7 @@ namespace BackendStub
             _signChecks["commodity"] = c => CheckSign(c, true);
             Route("oss", Storage);
             AddCategoryRoutes();
+            AddGoodsRoutes();
         }
 
         public void Start()
