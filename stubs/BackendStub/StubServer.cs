@@ -40,6 +40,7 @@ namespace BackendStub
             Route("oss", Storage);
             AddCategoryRoutes();
             AddGoodsRoutes();
+            AddImageRoutes();
         }
 
         public void Start()
