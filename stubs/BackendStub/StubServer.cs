@@ -41,6 +41,7 @@ namespace BackendStub
             AddCategoryRoutes();
             AddGoodsRoutes();
             AddImageRoutes();
+            AddListingRoutes();
         }
 
         public void Start()
