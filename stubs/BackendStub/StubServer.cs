@@ -42,6 +42,7 @@ namespace BackendStub
             AddGoodsRoutes();
             AddImageRoutes();
             AddListingRoutes();
+            AddServiceRoutes();
         }
 
         public void Start()
