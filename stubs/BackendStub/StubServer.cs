@@ -75,17 +75,26 @@ namespace BackendStub
                 {
                     return;
                 }
+                int status = 200;
+                object body;
                 try
                 {
-                    Answer(context.Response, 200, Dispatch(context.Request));
-                }
-                catch (StubError e)
-                {
-                    Answer(context.Response, e.Status, new JObject { ["code"] = e.Status, ["message"] = e.Message });
+                    body = Dispatch(context.Request);
                 }
                 catch (Exception e)
                 {
-                    Answer(context.Response, 400, new JObject { ["code"] = 400, ["message"] = e.Message });
+                    // A refusal keeps its status; any other failure (a number or JSON text that does not
+                    // parse, say) is the caller's bad request.
+                    status = (e as StubError)?.Status ?? 400;
+                    body = new JObject { ["code"] = status, ["message"] = e.Message };
+                }
+                try
+                {
+                    Answer(context.Response, status, body);
+                }
+                catch (Exception)
+                {
+                    // The caller went away; the next request is served all the same.
                 }
             }
         }
