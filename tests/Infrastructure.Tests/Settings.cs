@@ -62,6 +62,9 @@ namespace Infrastructure.Tests
             AliyunOSSModel.AliyunAccessKeySecret = "key-secret";
         }
 
+        /// <summary>
+        /// Called first by each test class: touching the class runs the static constructor above once.
+        /// </summary>
         public static void Apply()
         {
         }
