@@ -67,16 +67,18 @@ namespace BackendStub
             });
 
             Route("commodity/privateSelection/detailById", c => Detail(Goods(c.Id("sysGoodsId"))));
+            // A saved translation in that language lays its fields over the goods, the tier variation's spec names too.
             Route("commodity/privateSelection/detailByGoodsId", c =>
             {
-                JObject detail = Detail(Find(Enumerable.Reverse(_goods), g => (string)g["goods_id"] == c.Need("goodsId"), "goods " + c.P("goodsId")));
-                if (_translations.TryGetValue(detail["id"] + "/" + c.P("language"), out JObject translation))
+                var goods = (JObject)Find(Enumerable.Reverse(_goods), g => (string)g["goods_id"] == c.Need("goodsId"), "goods " + c.P("goodsId")).DeepClone();
+                if (_translations.TryGetValue(goods["id"] + "/" + c.P("language"), out JObject translation))
                 {
-                    detail["title"] = translation["title"];
-                    detail["description"] = translation["description"];
-                    detail["language"] = translation["language"];
+                    foreach (string field in new[] { "title", "shortTitle", "description", "language", "spec1", "spec2" })
+                    {
+                        goods[field == "shortTitle" ? "short_title" : field] = translation[field];
+                    }
                 }
-                return detail;
+                return Detail(goods);
             });
             Route("commodity/privateSelection/getSkuDetail", c => Pick(Detail(Goods(c.Id("sysGoodsId"))), "id", "spec1", "spec2", "itemmodels", "tier_variation"));
             Route("commodity/privateSelection/getGoodsDescription", c => Pick(Detail(Goods(c.Id("sysGoodsId"))), "id", "description", "descImages"));

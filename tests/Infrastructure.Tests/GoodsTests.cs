@@ -106,12 +106,14 @@ namespace Infrastructure.Tests
             Assert.Equal(new[] { "Red", "Blue" }, needed.Itemmodels.Select(s => s.SkuSpec1));
             Assert.Equal("Size", _client.GetNeededTranslateInfoTwo(id).Data.Spec2);
 
-            var saved = _client.SaveTranslationData(new SaveTranslationDataReq { SysGoodsId = id, Title = "Robe longue", Description = "Une robe", Language = "fr", Spec1 = "Couleur" });
+            var saved = _client.SaveTranslationData(new SaveTranslationDataReq { SysGoodsId = id, Title = "Robe longue", ShortTitle = "Robe", Description = "Une robe", Language = "fr", Spec1 = "Couleur", Spec2 = "Taille" });
             Assert.Equal(200, saved.Code);
             Assert.Equal("Robe longue", saved.Data.Title);
             Assert.Equal(201, _client.SaveTranslationData(new SaveTranslationDataReq { SysGoodsId = 999999, Language = "fr" }).Code);
 
-            Assert.Equal("Robe longue", (string)_client.GetPrivateSelectionByGoodsId("7001", "fr")["data"]["title"]);
+            var translated = _client.GetPrivateSelectionByGoodsId("7001", "fr")["data"];
+            Assert.Equal(("Robe longue", "Robe", "Couleur", "Taille"), ((string)translated["title"], (string)translated["short_title"], (string)translated["spec1"], (string)translated["spec2"]));
+            Assert.Equal("Couleur", (string)translated["tier_variation"]["spec1"]);
             Assert.Equal("Translated dress", (string)_client.GetPrivateSelectionByGoodsId("7001", "de")["data"]["title"]);
             Assert.Throws<Exception>(() => _client.GetPrivateSelectionByGoodsId("123456789", "fr"));
             Assert.Equal(201, _client.GetNeededTranslateInfo(999999).Code);
