@@ -114,7 +114,7 @@ namespace BackendStub
 
         private IEnumerable<JObject> BannedWords(Call call)
         {
-            return _bannedWords.Where(r => Is(r, "country", call.P("country")) && Is(r, "source", call.P("source")) && Is(r, "type", call.P("type")));
+            return _bannedWords.Where(r => Is(r, "country", call.P("country")) && Is(r, "type", call.P("type")));
         }
 
         private static bool SameRelation(JObject relation, Call call, string country)
