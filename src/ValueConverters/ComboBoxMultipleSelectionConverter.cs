@@ -10,8 +10,8 @@ namespace Infrastructure.ValueConverters
         {
             if (value == null) return null;
             // Throws InvalidCastException unless the bound value is a List<string>.
-            var val = (List<string>)value;
-            // Removes only the first "全部", and from the bound list itself, not a copy.
+            var val = new List<string>((List<string>)value);
+            // Removes only the first "全部", from a copy, so the bound list keeps it.
             val.Remove("全部");
 
             return string.Join(",", val);

@@ -24,6 +24,7 @@ namespace BackendStub
                 ["mall_id"] = c.P("mallId"),
                 ["uuid"] = c.Int("uuid", 0),
                 ["category_id"] = (long)c.Num("categoryId"),
+                ["sku_datas"] = c.P("skuDatas"),
             })["id"]);
             // dimension 1 looks for the same itemSku, otherwise the same title, in the same mall and platform.
             Route("commodity/listingRecord/checkIsExist", c =>

@@ -959,6 +959,7 @@ namespace Infrastructure.Clients.Commoditys
             request.AddParameter("mallId", mallId);
             request.AddParameter("uuid", Global.Uuid.ToString());
             request.AddParameter("categoryId", categoryId.ToString());
+            request.AddParameter("skuDatas", skuDatas);
 
             var response = _client.Execute(request);
             if (response.IsSuccessful == false)
