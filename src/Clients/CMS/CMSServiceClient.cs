@@ -20,7 +20,7 @@ namespace Infrastructure.Clients.CMS
         {
             // The main system code is read once here, so later changes to the model value do not
             // reach this instance.
-            _MainSystemCode =  Models.Responses.CMSServices.CMSServiceModel.MainSystemCode;
+            _MainSystemCode = CMSServiceModel.MainSystemCode;
             _CategorySystemCode = CategorySystemCode;
             _client = new RestClient(CMSServiceModel.CMSServiceEndPoint);
         }
