@@ -90,12 +90,12 @@ namespace Infrastructure.Clients.Aliyuns
 
             try
             {
-                var path = _client.PutObject(AliyunOSSModel.AliyunBucketName, objectName, localFilename);
-                if (path.HttpStatusCode != HttpStatusCode.OK)
+                var result = _client.PutObject(AliyunOSSModel.AliyunBucketName, objectName, localFilename);
+                if (result.HttpStatusCode != HttpStatusCode.OK)
                 {
                     // A non-OK status is raised as OssException so that it is wrapped by the same
                     // catch as SDK errors.
-                    throw new OssException(JsonUtil.ObjectToJson(path));
+                    throw new OssException(JsonUtil.ObjectToJson(result));
                 }
             }
             catch (OssException e)
@@ -118,10 +118,10 @@ namespace Infrastructure.Clients.Aliyuns
 
             try
             {
-                var path = _client.PutObject(AliyunOSSModel.AliyunBucketName, objectName, localFilename);
-                if (path.HttpStatusCode != HttpStatusCode.OK)
+                var result = _client.PutObject(AliyunOSSModel.AliyunBucketName, objectName, localFilename);
+                if (result.HttpStatusCode != HttpStatusCode.OK)
                 {
-                    throw new OssException(JsonUtil.ObjectToJson(path));
+                    throw new OssException(JsonUtil.ObjectToJson(result));
                 }
             }
             catch (OssException e)
@@ -142,11 +142,11 @@ namespace Infrastructure.Clients.Aliyuns
             try
             {
                 // Streams the byte array from memory, under the current prefix.
-                var par = new PutObjectRequest(AliyunOSSModel.AliyunBucketName, objectName, new MemoryStream(bytes));
-                var path = _client.PutObject(par);
-                if (path.HttpStatusCode != HttpStatusCode.OK)
+                var request = new PutObjectRequest(AliyunOSSModel.AliyunBucketName, objectName, new MemoryStream(bytes));
+                var result = _client.PutObject(request);
+                if (result.HttpStatusCode != HttpStatusCode.OK)
                 {
-                    throw new OssException(JsonUtil.ObjectToJson(path));
+                    throw new OssException(JsonUtil.ObjectToJson(result));
                 }
             }
             catch (OssException e)
