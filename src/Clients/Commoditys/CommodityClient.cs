@@ -375,12 +375,12 @@ namespace Infrastructure.Clients.Commoditys
             var request = new RestRequest("privateSelection/deleteGoodsSkuById", Method.POST);
             request.AddQueryParameter("skuId", skuId);
             var response = _client.Execute(request);
-            var responstJobj = JObject.Parse(response.Content);
+            var responseJObject = JObject.Parse(response.Content);
             if (response.IsSuccessful == false)
             {
                 throw new CommodityException(ParseErrMsg(JObject.Parse(response.Content)));
             }
-            return responstJobj;
+            return responseJObject;
         }
 
         /// <summary>
@@ -459,12 +459,12 @@ namespace Infrastructure.Clients.Commoditys
             request.AddParameter("sysGoodsId", selectionId);
             request.AddParameter("imageUrl", imageUrl);
             var response = _client.Execute(request);
-            var responstJobj = JObject.Parse(response.Content);
+            var responseJObject = JObject.Parse(response.Content);
             if (response.IsSuccessful == false)
             {
                 throw new CommodityException(ParseErrMsg(JObject.Parse(response.Content)));
             }
-            return responstJobj;
+            return responseJObject;
         }
 
         /// <summary>
@@ -478,12 +478,12 @@ namespace Infrastructure.Clients.Commoditys
             request.AddParameter("type", type);
 
             var response = _client.Execute(request);
-            var responstJobj = JObject.Parse(response.Content);
+            var responseJObject = JObject.Parse(response.Content);
             if (response.IsSuccessful == false)
             {
                 throw new CommodityException(ParseErrMsg(JObject.Parse(response.Content)));
             }
-            return responstJobj;
+            return responseJObject;
         }
 
         /// <summary>
